@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
-using Components.Trans;
-using Common;
 using Interface;
 using Components.Basic;
 
