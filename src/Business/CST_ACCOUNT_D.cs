@@ -141,7 +141,7 @@ namespace Components.Business
             // Entries already at final pricing but without an invoice number. The inner join keeps
             // only sheets with a work_m row of the same delivery number and customer. contents is
             // aliased so that it fills Work_Contents.
-            ora.Sql = "select d.cst_no,d.amount,d.sheet_no,d.g_tax,d.total,d.p_tax,invoice_mark,work_addr,contents as work_contents from cst_account_d d,work_m m where d.sheet_no = m.dlv_no and d.cst_no = m.cst_no and d.invoice_mark = 'Y' and invoice_no is null and d.cst_no = :cst_no";
+            ora.Sql = "select d.cst_no,d.amount,d.sheet_no,d.g_tax,d.total,d.p_tax,d.invoice_mark,work_addr,contents as work_contents from cst_account_d d,work_m m where d.sheet_no = m.dlv_no and d.cst_no = m.cst_no and d.invoice_mark = 'Y' and d.invoice_no is null and d.cst_no = :cst_no";
             ora.AddParameters(":cst_no", cst_no);
             return Cst_Account_D.CreateInstances(ora.ExecuteDataTable());
         }

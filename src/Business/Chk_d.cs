@@ -51,7 +51,7 @@ namespace Components.Business
         /// </summary>
         public static bool Update(IDataProvider ora, Chk_d cd)
         {
-            ora.Sql = "update chk_d set stk_qty = :stk_qty, errqty = :err_qty,reason = :reason,err_amount = :err_amount where chk_no = :chk_no and p_no = :p_no";
+            ora.Sql = "update chk_d set stk_qty = :stk_qty, err_qty = :err_qty,reason = :reason,err_amount = :err_amount where chk_no = :chk_no and p_no = :p_no";
             ora.AddParameters(":chk_no", cd.chk_m.Chk_No);
             ora.AddParameters(":p_no", cd.product_m.P_No);
             ora.AddParameters(":stk_qty", cd.Stk_qty);

@@ -42,7 +42,7 @@ namespace Components.Business
         public static Stk_M SelectByAllAmount()
         {
             IDataProvider ora = CreateOracleHQ();
-            ora.Sql = "select sum(amount) as amount from stk_m";
+            ora.Sql = "select '110003' as p_no,sum(amount) as amount from stk_m";
             return CreateInstance(ora.ExecuteDataTable());
         }
 

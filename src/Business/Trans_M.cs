@@ -15,14 +15,14 @@ namespace Components.Business
     {
         public Trans_M() { }
         /// <summary>
-        /// Both p_No and pt_No must be non-null because the casts throw on DBNull. Each row costs
-        /// two product queries.
+        /// p_No must be non-null because the cast throws on DBNull; a row without pt_No, as
+        /// Insert_Sparate writes it, gets no pm2. Each row costs two product queries.
         /// </summary>
         public Trans_M(DataTable table, int rowIndex)
             : base(table, rowIndex)
         {
             this.pm1 = Components.Business.Product_M.SelectByPNo((string)table.Rows[rowIndex]["p_No"]);
-            this.pm2 = Components.Business.Product_M.SelectByPNo((string)table.Rows[rowIndex]["pt_No"]);
+            this.pm2 = Components.Business.Product_M.SelectByPNo(table.Rows[rowIndex]["pt_No"] as string);
         }
         public string Tra_No { get; set; }
         public Product_M pm1 { get; set; }
@@ -91,7 +91,7 @@ namespace Components.Business
         public static List<Trans_M> SelectByDatePm(DateTime d1, DateTime d2, Product_M pm1, string status)
         {
 
-            List<Trans_M> tmsall = SelectByDate(d1, d2, "N");
+            List<Trans_M> tmsall = SelectByDate(d1, d2, status);
 
             List<Trans_M> listall = new List<Trans_M>();
 

@@ -377,9 +377,9 @@ namespace Components.Business
 		public static List<Work_M> SelectByAllNoDone_DvlNo()
 		{
 			IDataProvider ora = DataEntryBase<Work_M>.CreateOracleHQ();
-			// A null confirm_mark never satisfies != 'Y', so such orders are left out. Only dlv_no
-			// is selected, while the row constructor reads Cst_No.
-			ora.Sql = "select dlv_no from work_m where confirm_mark != 'Y' order by dlv_no";
+			// A null confirm_mark never satisfies != 'Y', so such orders are left out. cst_no is
+			// selected for the row constructor's customer lookup.
+			ora.Sql = "select dlv_no,cst_no from work_m where confirm_mark != 'Y' order by dlv_no";
 			return CreateInstances(ora.ExecuteDataTable());
 		}
 		public static List<Work_M> SelectByAllNoFinish()
@@ -572,8 +572,8 @@ namespace Components.Business
 				"tax_mark,remark,amount,peter_fee,permit_fee,service_fee,tax_fee,pay_flag,pay_amount," +
 				"work_addr,cost_amount,sub_total,dis_per,charge_fee,invoice_mark,invoice_no,work_amount,work_time,"+
 				"house_YN "+
-				" from work_m where sheet_no in(select sheet_no from bank_account_d where account_state = 'IN'"+
-				"and pay_date between :d1 and :d2 order by date_time";
+				" from work_m where dlv_no in(select sheet_no from bank_account_d where account_state = 'IN'"+
+				" and pay_date between :d1 and :d2) order by date_time";
 			ora.AddParameters(":d1",d1);
 			ora.AddParameters(":d2",d2);
 			return CreateInstances(ora.ExecuteDataTable());
@@ -587,7 +587,7 @@ namespace Components.Business
 			// Only orders linked to the invoice through cust_invoice_d.order_no are found.
 			ora.Sql = "select dlv_no,cst_no,work_date,date_time,contents,confirm_mark,"+
 				"tax_mark,remark,m.amount,service_fee,tax_fee,pay_flag,pay_amount,"+
-				"m.work_addr,cost_amount,sub_total,dis_per,charge_fee,invoice_mark,invoice_no,work_amount,work_time,"+
+				"m.work_addr,m.cost_amount,sub_total,dis_per,charge_fee,invoice_mark,m.invoice_no,work_amount,work_time,"+
 				"house_YN,Vacuumn_Fee "+
 				" from work_m m,cust_invoice_d d where d.invoice_no = :invoice_no and m.dlv_no = d.order_no order by m.dlv_no";
 			ora.AddParameters(":invoice_no", invoice_no);

@@ -13,6 +13,7 @@ namespace Components.Business
         public CHK_LIST(DataTable table, int rowIndex)
             : base(table, rowIndex)
         {
+            product_m = Product_M.SelectByPNo((string)table.Rows[rowIndex]["P_No"]);
         }
 
         public Product_M product_m { get; set; }
