@@ -136,17 +136,17 @@ namespace Components.Business
             {
                 List<KeyValuePair<string, decimal>> currencyList = new List<KeyValuePair<string, decimal>>();
                 string time = string.Empty;
-                string content = "内容........";
 
                 //仅限国家币种台头
                 Regex reg = new Regex("<th>(?<item>.*?)</th>[\\s\\S]+?<td>(?<value>.*?)</td>");
 
-                MatchCollection mc = reg.Matches(content);
+                MatchCollection mc = reg.Matches(htmlString);
 
                 foreach (Match m in mc)
                 {
                     Console.WriteLine(m.Groups["item"].Value);
                     Console.WriteLine(m.Groups["value"].Value);
+                    currencyList.Add(new KeyValuePair<string, decimal>(m.Groups["item"].Value, decimal.Parse(m.Groups["value"].Value, CultureInfo.InvariantCulture)));
                 }
 
                 currencyDate = DateTime.Now;
