@@ -16,7 +16,7 @@ namespace Example
         static void Main()
         {
             // In production the host registers Oracle's client and sets the connection string.
-            DbProviderFactories.RegisterFactory("Oracle.ManagedDataAccess.Client", OracleStandIn.OracleStandIn.Instance);
+            DbProviderFactories.RegisterFactory("Oracle.ManagedDataAccess.Client", Stubs.OracleStandIn.Instance);
             if (Environment.GetEnvironmentVariable("ORACLEDataProvider") == null)
                 Environment.SetEnvironmentVariable("ORACLEDataProvider", "Host=localhost;Database=components;Username=components;Password=components");
 

@@ -30,6 +30,8 @@ namespace DataProvider
                 command = factory.CreateCommand();
                 command.Connection = connection;
                 command.CommandText = value;
+                // Oracle's client binds by position unless told otherwise; these statements bind by name.
+                command.GetType().GetProperty("BindByName")?.SetValue(command, true);
             }
         }
 

@@ -8,7 +8,7 @@ using System.Data.Common;
 using System.Text.RegularExpressions;
 using Npgsql;
 
-namespace OracleStandIn
+namespace Stubs
 {
     public sealed class OracleStandIn : DbProviderFactory
     {

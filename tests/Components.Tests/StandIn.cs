@@ -20,7 +20,7 @@ namespace Components.Tests
         [ModuleInitializer]
         internal static void Register()
         {
-            DbProviderFactories.RegisterFactory("Oracle.ManagedDataAccess.Client", OracleStandIn.OracleStandIn.Instance);
+            DbProviderFactories.RegisterFactory("Oracle.ManagedDataAccess.Client", Stubs.OracleStandIn.Instance);
             if (Environment.GetEnvironmentVariable("ORACLEDataProvider") == null)
                 Environment.SetEnvironmentVariable("ORACLEDataProvider", "Host=localhost;Database=components;Username=components;Password=components");
         }
