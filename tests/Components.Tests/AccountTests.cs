@@ -32,7 +32,8 @@ namespace Components.Tests
             Assert.Equal(new[] { "CD28-V" }, Bank_Account_S.SelectbyAll_ExceptStorage().Select(s => s.bank_card.Card_No).Where(n => n.StartsWith("CD28")));
 
             Sql("insert into bank_account_t values (:p0, 7, 1, 2, 3, 4)", "CD28-V");
-            Assert.Equal((7m, "Visa 28"), (Bank_Account_T.SelectbyCardNo("CD28-V").Sys_InIt, Bank_Account_T.SelectbyCardNo("CD28-V").bank_card.Card_Name));
+            Bank_Account_T transfers = Bank_Account_T.SelectbyCardNo("CD28-V");
+            Assert.Equal((7m, "Visa 28"), (transfers.Sys_InIt, transfers.bank_card.Card_Name));
             Assert.Contains(Bank_Account_T.SelectbyAll(), t => t.bank_card.Card_No == "CD28-V" && t.Total == 4m);
 
             CardEntry("CD28-V", new DateTime(2048, 1, 5), "TRA", -20m, "PAY28");
@@ -195,7 +196,8 @@ namespace Components.Tests
             Assert.Equal("PR35-2", Payroll_M.SelectByPayDate("205504").Pay_No);
             Assert.Equal("PR35-2", Payroll_M.SelectByList_Date("205503", "205504").Single().Pay_No);
             Assert.Equal("PR35-1", Payroll_M.SelectByTax_List_Date("205503", "205504").Single().Pay_No);
-            Assert.Equal(("1001", 1500m), (Payroll_M.SelectByGroup_Date("205503", "205504").Pay_No, Payroll_M.SelectByGroup_Date("205503", "205504").Gross_Payroll));
+            Payroll_M months = Payroll_M.SelectByGroup_Date("205503", "205504");
+            Assert.Equal(("1001", 1500m), (months.Pay_No, months.Gross_Payroll));
 
             Assert.Equal(new[] { "E35-A", "E35-B" }, Payroll_D.SelectByPayNo("PR35-1").Select(d => d.emp.EmpNm).OrderBy(n => n));
             Assert.Equal(1100m, Payroll_D.SelectByGroup_EmpNo(a.EmpNO).Single().Pay_Income);
@@ -223,12 +225,14 @@ namespace Components.Tests
 
             Evvetia_Fun month = Evvetia_Fun.SelectByMonth_INTotal_Amount("205607");
             Assert.Equal((113m, 5m), (month.Pur_Total, month.Pur_Gst_Total));
-            Assert.Equal((113m, 5m), (Evvetia_Fun.SelectByMonth_RetnTotal_Amount("205607").Retn_Total, Evvetia_Fun.SelectByMonth_RetnTotal_Amount("205607").Retn_Gst));
+            Evvetia_Fun monthReturns = Evvetia_Fun.SelectByMonth_RetnTotal_Amount("205607");
+            Assert.Equal((113m, 5m), (monthReturns.Retn_Total, monthReturns.Retn_Gst));
             Assert.Equal(40m, Evvetia_Fun.SelectByMonth_OUTTotal_Amount("205607").Amount);
             Evvetia_Fun purchases = Evvetia_Fun.SelectByPur_GroupByDate(d1, d2), returns = Evvetia_Fun.SelectByRetn_GroupByDate(d1, d2);
             Assert.Equal((100m, 8m, 113m), (purchases.Amount, purchases.t_pst, purchases.total));
             Assert.Equal((100m, 5m, 113m), (returns.Amount, returns.t_gst, returns.total));
-            Assert.Equal((d1.AddDays(7), 100m), (Evvetia_Fun.SelectByRetn_ByDate(d1, d2).Single().date_time, Evvetia_Fun.SelectByRetn_ByDate(d1, d2).Single().Amount));
+            Evvetia_Fun byDate = Evvetia_Fun.SelectByRetn_ByDate(d1, d2).Single();
+            Assert.Equal((d1.AddDays(7), 100m), (byDate.date_time, byDate.Amount));
 
             decimal stock = Evvetia_Fun.SelectBySTKAmount().Amount;
             Stk_M.Insert(ora, new Stk_M { pm = Product("P36"), Price = 3m });
@@ -240,7 +244,8 @@ namespace Components.Tests
             Work_D.Insert(ora, new Work_D { work_m = order, pm = Product("P36"), Qty = 1m, price = 12m });
             Evvetia_Fun line = Evvetia_Fun.SelectByStk_Workd("W36").Single();
             Assert.Equal(("P36", 10m, 12m), (line.p_no, line.prod_Price, line.workd_price));
-            Assert.Equal((80m, 30m), (Evvetia_Fun.SelectByWork_Total(d1, d2).Amount, Evvetia_Fun.SelectByWork_Total(d1, d2).Cost_Amount));
+            Evvetia_Fun work = Evvetia_Fun.SelectByWork_Total(d1, d2);
+            Assert.Equal((80m, 30m), (work.Amount, work.Cost_Amount));
             Bank_Card.Insert(ora, new Bank_Card { Card_No = "CD36", Card_Name = "Card 36" });
             CardEntry("CD36", d1.AddDays(1), "IN", 20m, "PAY36");
             CardEntry("CD36", d1.AddDays(2), "IN", 25m, "PAY36");

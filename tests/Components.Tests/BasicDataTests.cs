@@ -122,7 +122,8 @@ namespace Components.Tests
             IDataProvider ora = Combo_M.CreateOracleProvider();
             Combo_M combo = new Combo_M { CB_NO = "CB9", pm = set, Price = 99m, Remark = "kit" };
             Assert.True(Combo_M.Insert(ora, combo));
-            Assert.Equal((30m, "P9-S"), (Combo_M.SelectbyCBNO("CB9").Price, Combo_M.SelectbyCBNO("CB9").pm.P_No));
+            Combo_M savedCombo = Combo_M.SelectbyCBNO("CB9");
+            Assert.Equal((30m, "P9-S"), (savedCombo.Price, savedCombo.pm.P_No));
             Assert.Equal("CB9", Combo_M.SelectbyP_NO("P9-S").CB_NO);
             Assert.Contains(Combo_M.Selectbyall(), c => c.CB_NO == "CB9");
 

@@ -116,7 +116,8 @@ namespace Components.Tests
             Cust_Invoice_D.Insert(ora, new Cust_Invoice_D { cim = new Cust_Invoice_M { Invoice_No = "INV13" }, Order_No = "W13-1", Amount = 90m });
             Work_M differs = Work_M.SelectByCst_VS_Invoice(cst.Cst_No).Single();
             Assert.Equal(("W13-1", 100m, 90m), (differs.Dlv_No, differs.Amount, differs.Invoice_Amount));
-            Assert.Equal(("W13-1", "INV13"), (Work_M.SelectByInvoice("INV13").Single().Dlv_No, Work_M.SelectByInvoice("INV13").Single().Invoice_No));
+            Work_M invoiced = Work_M.SelectByInvoice("INV13").Single();
+            Assert.Equal(("W13-1", "INV13"), (invoiced.Dlv_No, invoiced.Invoice_No));
             CardEntry("CARD13", d1.AddDays(3), "IN", 50m, "PAY13", "W13-2");
             Assert.Equal("W13-2", Work_M.SelectByAccountIN(d1, d2).Single().Dlv_No);
 
@@ -142,7 +143,8 @@ namespace Components.Tests
             Assert.True(Work_D.Insert(ora, new Work_D { work_m = order, pm = a, Qty = 4, price = 9m, S_price = 12m, P_Amount = 36m }));
             Assert.True(Work_D.Insert(ora, new Work_D { work_m = order, pm = b, Qty = 2, price = 20m, S_price = 25m, P_Amount = 40m }));
             Assert.True(Work_D.update(new Work_D { work_m = order, pm = a, S_price = 15m, price = 9m }));
-            Assert.Equal((15m, 0m), (Work_D.SelectbyDlvNo_PNo("W14", "P14-A").S_price, Work_D.SelectbyDlvNo_PNo("W14", "P14-A").S_Amount));
+            Work_D repriced = Work_D.SelectbyDlvNo_PNo("W14", "P14-A");
+            Assert.Equal((15m, 0m), (repriced.S_price, repriced.S_Amount));
             Work_D[] lines = Work_D.SelectbyWorkno("W14").ToArray();
             Assert.Equal(new[] { ("P14-A", 60m, 36m), ("P14-B", 0m, 40m) }, lines.Select(l => (l.pm.P_No, l.S_Amount, l.P_Amount)));
             Assert.Equal("Lines Fourteen", lines[0].work_m.cst_mast.Cst_Name);

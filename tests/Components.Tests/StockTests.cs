@@ -91,10 +91,12 @@ namespace Components.Tests
             decimal before = Stk_M.SelectByAllAmount().Amount;
             Assert.True(Stk_M.Insert(ora, new Stk_M { pm = a, Price = 4m, Qty = 9m }));
             Assert.True(Stk_M.Insert(ora, new Stk_M { pm = b, Price = 6m }));
-            Assert.Equal((0m, 0m), (Stk_M.SelectByPNo("P22-A").Qty, Stk_M.SelectByPNo("P22-A").Amount));
+            Stk_M fresh = Stk_M.SelectByPNo("P22-A");
+            Assert.Equal((0m, 0m), (fresh.Qty, fresh.Amount));
             Assert.True(Stk_M.UpdateStkM_Qty(ora, "P22-A", 5m));
             Assert.True(Stk_M.UpdateStkM(ora, new Stk_M { pm = b, Qty = 2m, Amount = 11m }));
-            Assert.Equal((5m, 20m), (Stk_M.SelectByPNo("P22-A").Qty, Stk_M.SelectByPNo("P22-A").Amount));
+            Stk_M counted = Stk_M.SelectByPNo("P22-A");
+            Assert.Equal((5m, 20m), (counted.Qty, counted.Amount));
             Assert.Equal(31m, Stk_M.SelectByAllAmount().Amount - before);
             Assert.Contains(Stk_M.SelectDiff_All(), s => s.pm.P_No == "P22-B" && s.Price == 6m);
             Assert.DoesNotContain(Stk_M.SelectDiff_All(), s => s.pm.P_No == "P22-A");
@@ -156,7 +158,8 @@ namespace Components.Tests
 
             Chk_M check = new Chk_M { Chk_No = "CK25", Remark = "year end" };
             Assert.True(Chk_M.Insert(ora, check));
-            Assert.Equal(Chk_M.selectbyChkNo("CK25").Chk_Date.Date, Chk_M.selectbyChkNo("CK25").Chk_Date);
+            DateTime checkDate = Chk_M.selectbyChkNo("CK25").Chk_Date;
+            Assert.Equal(checkDate.Date, checkDate);
             Assert.Contains(Chk_M.selectbyAll(), c => c.Chk_No == "CK25");
             Assert.True(Chk_d.insert(ora, new Chk_d { chk_m = check, product_m = product, Chk_qty = 8m, price = 4m }));
             Assert.True(Chk_d.Update(ora, new Chk_d { chk_m = check, product_m = product, Stk_qty = 10m, Err_qty = -2m, Reason = "lost", err_amount = -8m }));
