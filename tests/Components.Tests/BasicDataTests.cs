@@ -92,7 +92,7 @@ namespace Components.Tests
             IDataProvider ora = Product_M.CreateOracleProvider();
             Kind_Info kind = new Kind_Info { Kind_No = "K8", Kind_Name = "Fasteners" };
             Kind_Info.Insert(ora, kind);
-            Product_M bolt = new Product_M { P_No = "P8-1", P_Name = "Bolt8", P_Size = "M8", kind_info = kind, Price = 2m, S_Price = 3m, C_Price = 1m };
+            Product_M bolt = new Product_M { P_No = "P8-1", P_Name = "Bolt8", kind_info = kind, Price = 2m, S_Price = 3m, C_Price = 1m };
             Product_M nut = new Product_M { P_No = "P8-2", P_Name = "Nut8", P_Size = "M6", kind_info = kind, Price = 0.5m };
             Assert.True(Product_M.Insert(ora, bolt));
             Assert.True(Product_M.Insert(ora, nut));
@@ -110,7 +110,7 @@ namespace Components.Tests
             Assert.Equal(new[] { "P8-1" }, Product_M.SelectByKind("K8").Select(p => p.P_No));
             Assert.Contains(Product_M.SelectByNoStop(), p => p.P_No == "P8-1");
             Assert.DoesNotContain(Product_M.SelectByNoStop(), p => p.P_No == "P8-2");
-            Assert.Contains(Product_M.SelectByPurchase(), p => p.P_No == "P8-1" && p.P_Name == "Bolt8---M8");
+            Assert.Contains(Product_M.SelectByPurchase(), p => p.P_No == "P8-1" && p.P_Name == "Bolt8---");
             Assert.Equal(2, Product_M.SelectByAll().Count(p => p.kind_info.Kind_No == "K8"));
             Assert.Equal("P8-2", Product_M.SelectByLooking("ut8").Single().P_No);
         }

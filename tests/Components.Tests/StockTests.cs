@@ -37,18 +37,18 @@ namespace Components.Tests
             Vender_M.Insert(ora, vendor);
             Product_M product = Product("P20", 3m);
             DateTime d1 = new DateTime(2040, 3, 1), d2 = new DateTime(2040, 3, 31);
-            In_Stk_M first = new In_Stk_M { In_No = "IN20-1", vender_M = vendor, Pay_Date = d1.AddDays(9), Amount = 100m, T_Gst = 5m, T_Pst = 7m, Total = 112m, P_Flag = "N" };
+            In_Stk_M first = new In_Stk_M { In_No = "IN20-1", vender_M = vendor, Pay_Date = d1.AddDays(9), Amount = 100m, T_Gst = 5m, T_Pst = 7.5m, Total = 112.50m, P_Flag = "N" };
             Assert.True(In_Stk_M.Insert(ora, first));
             Assert.True(In_Stk_M.Insert(ora, new In_Stk_M { In_No = "IN20-2", vender_M = vendor, Pay_Date = d1.AddDays(19), Amount = 50m, T_Gst = 2.5m, Total = 52.5m, P_Flag = "Y" }));
             In_Stk_M saved = In_Stk_M.SelectByInNo("IN20-1");
-            Assert.Equal(("Vendor 20", 112m), (saved.vender_M.Vender_Name, saved.Total));
+            Assert.Equal(("Vendor 20", 112.5m), (saved.vender_M.Vender_Name, saved.Total));
             Assert.InRange(saved.In_Date, DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1));
             Assert.Equal(new[] { "IN20-1", "IN20-2" }, In_Stk_M.SelectByDate(d1, d2).Select(i => i.In_No));
             In_Stk_M group = In_Stk_M.SelectByGroupByDate(d1, d2).Single();
-            Assert.Equal((150m, 7.5m, 164.5m, "V20"), (group.Amount, group.T_Gst, group.Total, group.vender_M.Vender_No));
+            Assert.Equal((150m, 7.5m, 165m, "V20"), (group.Amount, group.T_Gst, group.Total, group.vender_M.Vender_No));
             Assert.Equal("IN20-2", In_Stk_M.SelectByDate_pf(d1, d2, "Y").Single().In_No);
             Assert.Equal(2, In_Stk_M.SelectByVenderDate("V20", d1, d2).Count);
-            Assert.Equal("IN20-1 $112", In_Stk_M.SelectByVender_Date("V20", d1.AddDays(9)).Single().Remark);
+            Assert.Equal("IN20-1 $112.5", In_Stk_M.SelectByVender_Date("V20", d1.AddDays(9)).Single().Remark);
 
             Assert.True(In_Stk_D.Insert(ora, new In_Stk_D { instkm = first, pm = product, In_Qty = 10m, Price = 10m, Amount = 100m, Remark = "lot A20" }));
             Assert.Equal("Vendor 20", In_Stk_D.SelectbyInno("IN20-1").Single().instkm.vender_M.Vender_Name);
