@@ -85,7 +85,7 @@ namespace Components.Business
                     " ,sum(decode(t.tid,11,t.last_total,0)) V_NOV ,sum(decode(t.tid,12,t.last_total,0)) V_DEC " +
                     " from (select card_no,substr(year_month,5,6) tid,last_total from bank_account_h where substr(year_month,1,4) = :v_year order by card_no,year_month) t " +
                     " group by t.card_no " +
-                    " order by card_no;";
+                    " order by card_no";
           ora.AddParameters(":v_year", v_year);
           return CreateInstances(ora.ExecuteDataTable());
 

@@ -105,7 +105,7 @@ namespace Components.Business
             return listall;
         }
         /// <summary>
-        /// Same as SelectByDatePm, but matches the target product pm2.
+        /// Same as SelectByDatePm, but matches the target product pm2; a row without pm2 does not match.
         /// </summary>
         public static List<Trans_M> SelectByDatePm2(DateTime d1, DateTime d2, Product_M pm1, string status)
         {
@@ -116,7 +116,7 @@ namespace Components.Business
 
             for (int i = 0; i <= tmsall.Count - 1; i++)
             {
-                if (tmsall[i].pm2.P_No == pm1.P_No)
+                if (tmsall[i].pm2?.P_No == pm1.P_No)
                 {
                     listall.Add(tmsall[i]);
                 }

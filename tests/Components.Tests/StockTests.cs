@@ -135,14 +135,15 @@ namespace Components.Tests
             IDataProvider ora = Trans_M.CreateOracleProvider();
             Trans_M whole = new Trans_M { Tra_No = "T24-1", pm1 = a, P_Qty = 10m, pm2 = b, Pt_Qty = 5m, Status = "N" };
             Assert.True(Trans_M.Insert(ora, whole));
-            Assert.True(Trans_M.Insert_Sparate(ora, new Trans_M { Tra_No = "T24-2", pm1 = a, P_Qty = 3m, Status = "Y" }));
+            Assert.True(Trans_M.Insert_Sparate(ora, new Trans_M { Tra_No = "T24-2", pm1 = a, P_Qty = 3m, Status = "N" }));
             Assert.True(Trans_D.Insert(ora, new Trans_D { trans_m = whole, product_m = b, qty = 5m, price = 2m, amount = 10m }));
             Assert.Equal(10m, Sql("select amount from trans_d where tra_no = :p0", "T24-1").Rows[0]["amount"]);
 
             DateTime d1 = DateTime.Today.AddDays(-1), d2 = DateTime.Today.AddDays(1);
             Trans_M saved = Trans_M.SelectByDate(d1, d2, "N").Single(t => t.Tra_No == "T24-1");
             Assert.Equal(("P24-A", "P24-B", 5m), (saved.pm1.P_No, saved.pm2.P_No, saved.Pt_Qty));
-            Trans_M separate = Trans_M.SelectByDatePm(d1, d2, a, "Y").Single();
+            Assert.Empty(Trans_M.SelectByDate(d1, d2, "Y"));
+            Trans_M separate = Trans_M.SelectByDatePm(d1, d2, a, "N").Last();
             Assert.Equal(("T24-2", null), (separate.Tra_No, separate.pm2));
             Assert.Equal("T24-1", Trans_M.SelectByDatePm2(d1, d2, b, "N").Single().Tra_No);
         }
