@@ -71,10 +71,10 @@ namespace Components.Business
                 // value2 is the third of those cells.
                 Match match = reg.Match(currencyHtml);
 
-                // Worked example: value2 = 500 and money = 50 gives 100 / 500 * 50 = 10. An empty
-                // or non-numeric cell throws FormatException, and a zero cell throws
-                // DivideByZeroException. Decimal.Parse uses the current culture.
-                money = 100 / System.Decimal.Parse(match.Groups["value2"].Value) * money;
+                // The page quotes RMB per 100 units. Worked example: value2 = 500 and money = 50
+                // gives 500 / 100 * 50 = 250. An empty or non-numeric cell throws FormatException.
+                // Decimal.Parse uses the current culture.
+                money = System.Decimal.Parse(match.Groups["value2"].Value) / 100 * money;
 
                 // Math.Round with no mode rounds halves to even, so 2.345 becomes 2.34.
                 return Math.Round(System.Convert.ToDecimal(money), 2);
@@ -99,7 +99,7 @@ namespace Components.Business
             Regex reg = new Regex(@"<th>(?<item>.*?)</th>[\s\S]+?<td>(?<value>.*?)</td>[\s\S]+?<td>(?<value1>.*?)</td>[\s\S]+?<td>(?<value2>.*?)</td>");
             Match match = reg.Match(currencyHtml);
 
-            money = 100 / System.Decimal.Parse(match.Groups["value2"].Value) * money;
+            money = System.Decimal.Parse(match.Groups["value2"].Value) / 100 * money;
 
             Decimal smoney = Math.Round(System.Convert.ToDecimal(money), 2);
 

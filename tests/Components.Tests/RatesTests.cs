@@ -14,7 +14,7 @@ namespace Components.Tests
         public void GetRMB_ComputesFromTheQuotePageAndLeavesRenminbiAsItIs()
         {
             MoneyConvert convert = new MoneyConvert();
-            Assert.Equal(Math.Round(100 / 715.40m * 100m, 2), convert.GetRMB("美元", 100m));
+            Assert.Equal(357.70m, convert.GetRMB("美元", 50m));
             Assert.Equal(50m, convert.GetRMB("人民币", 50m));
         }
 
