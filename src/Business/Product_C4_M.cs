@@ -44,26 +44,26 @@ namespace Components.Business
             return DataProvider.Entity.DataEntityBase<Product_C4_M>.CreateInstances(ora.ExecuteDataTable());
         }
         /// <summary>
-        /// The column is upper-cased before matching and the text is wrapped in %, so "AB" is sent
-        /// as "%AB%" and finds any model containing AB. Results sort by name, not number.
+        /// The column and the text are upper-cased before matching and the text is wrapped in %, so
+        /// "ab" is sent as "%AB%" and finds any model containing AB. Results sort by name, not number.
         /// </summary>
         public static List<Product_C4_M> SelectbyLIKE(string _c4_modle)
         {
             IDataProvider ora = CreateOracleHQ();
             ora.Sql = "select kind_2_no,c4_no,c4_modle,c4_name,pur_price,msrp_price,remark " +
                       "from product_c4_m where upper(C4_Modle) like :C4_modle order by c4_name";
-            ora.AddParameters(":C4_modle","%"+_c4_modle+"%");
+            ora.AddParameters(":C4_modle","%"+_c4_modle.ToUpper()+"%");
             return DataProvider.Entity.DataEntityBase<Product_C4_M>.CreateInstances(ora.ExecuteDataTable());
         }
         /// <summary>
-        /// Same as SelectbyLIKE, but matches against the upper-cased C4_name.
+        /// Same as SelectbyLIKE, but matches the upper-cased text against the upper-cased C4_name.
         /// </summary>
         public static List<Product_C4_M> SelectbyLIKE_NAME(string _C4_name)
         {
             IDataProvider ora = CreateOracleHQ();
             ora.Sql = "select kind_2_no,c4_no,c4_modle, c4_name,pur_price,msrp_price,remark " +
                       "from product_c4_m where UPPER(C4_name) like :C4_name order by c4_name";
-            ora.AddParameters(":C4_name","%"+_C4_name+"%");
+            ora.AddParameters(":C4_name","%"+_C4_name.ToUpper()+"%");
             return DataProvider.Entity.DataEntityBase<Product_C4_M>.CreateInstances(ora.ExecuteDataTable());
         }
         /// <summary>

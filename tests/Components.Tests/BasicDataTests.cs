@@ -80,8 +80,8 @@ namespace Components.Tests
             Assert.Equal("Claw hammers", Kind_Info_2.SelectbyKindNo_1("K7-2").Single().Kind_2_Name);
 
             Assert.Equal(new[] { "C7-1", "C7-2" }, Product_C4_M.SelectbyKindNo_2("K7-2-1").Select(c => c.C4_No));
-            Assert.Equal("C7-1", Product_C4_M.SelectbyLIKE("EST").Single().C4_No);
-            Assert.Equal("C7-1", Product_C4_M.SelectbyLIKE_NAME("20OZ").Single().C4_No);
+            Assert.Equal("C7-1", Product_C4_M.SelectbyLIKE("est").Single().C4_No);
+            Assert.Equal("C7-1", Product_C4_M.SelectbyLIKE_NAME("20oz").Single().C4_No);
             Product_C4_M item = Product_C4_M.SelectbyC4NO("C7-2");
             Assert.Equal((19.99m, "Claw hammers"), (item.Msrp_Price, item.kind_2_info.Kind_2_Name));
         }
