@@ -8,7 +8,7 @@ using static Components.Tests.StandIn;
 namespace Components.Tests
 {
     /// <summary>
-    /// Jobs 28 to 36: cards and their totals, card transactions and history, expenses, the
+    /// Cards and their totals, card transactions and history, expenses, the
     /// inter-company account, payment categories, the branch, payroll and management figures.
     /// </summary>
     public class AccountTests

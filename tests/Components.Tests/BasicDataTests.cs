@@ -9,7 +9,7 @@ using static Components.Tests.StandIn;
 namespace Components.Tests
 {
     /// <summary>
-    /// Jobs 5 to 10: users, employees, categories, products, bundles and the quote catalogue.
+    /// Users, employees, categories, products, bundles and the quote catalogue.
     /// </summary>
     public class BasicDataTests
     {

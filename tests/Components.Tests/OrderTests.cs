@@ -8,7 +8,7 @@ using static Components.Tests.StandIn;
 namespace Components.Tests
 {
     /// <summary>
-    /// Jobs 11 to 18: customers, quotes, work orders and their lines, labour, payments, invoices
+    /// Customers, quotes, work orders and their lines, labour, payments, invoices
     /// and customer accounts.
     /// </summary>
     public class OrderTests

@@ -8,7 +8,7 @@ using static Components.Tests.StandIn;
 namespace Components.Tests
 {
     /// <summary>
-    /// Jobs 19 to 27: suppliers, receipts and returns, stock and its history, issues, conversions,
+    /// Suppliers, receipts and returns, stock and its history, issues, conversions,
     /// stock checks, pickups and shipping methods.
     /// </summary>
     public class StockTests

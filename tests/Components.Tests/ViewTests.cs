@@ -9,7 +9,7 @@ using static Components.Tests.StandIn;
 namespace Components.Tests
 {
     /// <summary>
-    /// Job 37: the report views.
+    /// The report views.
     /// </summary>
     public class ViewTests
     {
