@@ -31,7 +31,7 @@ namespace Components.Business
             return 0;
         }
 
-        private void k2()
+        private void PrintXeConversion()
         {
             System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3;
             string from = "cad";
@@ -86,7 +86,7 @@ namespace Components.Business
             }
         }
 
-        private void k1()
+        private void PrintBocConversion()
         {
             string name = "澳大利亚元"; //选择名称
             decimal money = 100;    //转换币种
@@ -123,7 +123,7 @@ namespace Components.Business
             }
         }
 
-        private void test()
+        private void PrintLawsXml()
         {
             string url = @"https://laws-lois.justice.gc.ca/eng/XML/SOR-2017-233.xml";
             Console.WriteLine(GetWebContent(url));
@@ -159,7 +159,7 @@ namespace Components.Business
             }
         }
 
-        private void test11()
+        private void PrintBocRates()
         {
             //包含国家币种台头
 
