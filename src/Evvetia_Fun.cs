@@ -63,7 +63,7 @@ namespace Components
             // culture.
             try
             {
-                decimal decCount = Convert.ToDecimal(kc);
+                Convert.ToDecimal(kc);
                 return true;
             }
             catch

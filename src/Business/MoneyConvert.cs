@@ -77,7 +77,7 @@ namespace Components.Business
                 money = System.Decimal.Parse(match.Groups["value2"].Value) / 100 * money;
 
                 // Math.Round with no mode rounds halves to even, so 2.345 becomes 2.34.
-                return Math.Round(System.Convert.ToDecimal(money), 2);
+                return Math.Round(money, 2);
 
             }
             else
@@ -101,7 +101,7 @@ namespace Components.Business
 
             money = System.Decimal.Parse(match.Groups["value2"].Value) / 100 * money;
 
-            Decimal smoney = Math.Round(System.Convert.ToDecimal(money), 2);
+            Decimal smoney = Math.Round(money, 2);
 
             Console.WriteLine(match.Groups["item"].Value);
             Console.WriteLine(match.Groups["value"].Value);
@@ -118,8 +118,7 @@ namespace Components.Business
             using (System.Net.WebClient Client = new System.Net.WebClient())
             {
                 byte[] buffer = Client.DownloadData(url);
-                string str = System.Text.Encoding.GetEncoding("UTF-8").GetString(buffer, 0, buffer.Length);
-                return str;
+                return System.Text.Encoding.GetEncoding("UTF-8").GetString(buffer, 0, buffer.Length);
             }
         }
 
@@ -135,7 +134,6 @@ namespace Components.Business
             try
             {
                 List<KeyValuePair<string, decimal>> currencyList = new List<KeyValuePair<string, decimal>>();
-                string time = string.Empty;
 
                 //仅限国家币种台头
                 Regex reg = new Regex("<th>(?<item>.*?)</th>[\\s\\S]+?<td>(?<value>.*?)</td>");
